@@ -1,0 +1,18 @@
+using UnityEngine;
+
+namespace AssemblyCSharp
+{
+	public class RectBuilder
+	{
+		public static Rect build(float startX, float startY, float sizeX, float sizeY)
+		{
+			Rect theRect= new Rect(Screen.width*startX,
+			                       Screen.height*startY,
+			                       Screen.width*sizeX,
+			                       Screen.height*sizeY
+			                       );
+			return theRect;
+		}
+
+	}
+}

@@ -1,0 +1,256 @@
+using UnityEngine;
+using System.Collections;
+using AssemblyCSharp;
+
+public class SignUpForm : MonoBehaviour {
+	
+	public int Step;
+	public GUISkin aSk;
+	public string confirmation=string.Empty;
+	public float timeOut;
+	
+	// Use this for initialization
+	void Start () {
+		session.CustomerAtTheCurrentSession.Telephones.Add("+");
+		session.CustomerAtTheCurrentSession.Telephones.Add(string.Empty);
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		session.dontQuitPlease=10;
+		if(Input.GetKey("escape")){
+			Step=0;
+			enabled=false;
+			gameObject.GetComponent<SignIn>().enabled=true;
+		}
+	}
+
+	IEnumerator SignInToDB(){
+		
+		
+		WWWForm form = new WWWForm();
+		form.AddField("username",session.CustomerAtTheCurrentSession.Username);
+		WWW download = new WWW("https://www.renvalio.example/beta/ajax_check_username.php",form);
+		yield return download;
+		
+	
+		
+		if(!string.IsNullOrEmpty(download.error)) {
+			print( "Error downloading: " + download.error );
+			confirmation="Error downloading: " + download.error;
+		} else {
+			confirmation=download.text;
+			if(confirmation.Equals("0")){
+				Step=1;
+				confirmation=string.Empty;
+			}
+			else if(confirmation.Equals("1")){
+				Step=5;
+			}
+		}
+	
+	}
+
+	IEnumerator SignInToDB(string Telephone){
+		
+		
+		WWWForm form = new WWWForm();
+		form.AddField("telephone",Telephone);
+		WWW download = new WWW("https://www.renvalio.example/beta/checkvalid.php",form);
+		yield return download;
+		
+		
+		
+		if(!string.IsNullOrEmpty(download.error)) {
+			print( "Error downloading: " + download.error );
+			confirmation="Error downloading: " + download.error;
+		} else {
+			confirmation=download.text;
+			if(confirmation.Equals("0")){
+				Step=9;
+				confirmation=string.Empty;
+			}
+			else if(confirmation.Equals("1")){
+				Step=5;
+			}
+		}
+		
+	}
+
+	IEnumerator SignInToDB(string Telephone,bool hiThere){
+		
+		
+		WWWForm form = new WWWForm();
+		form.AddField("telephone",Telephone);
+		WWW download = new WWW("https://www.renvalio.example/beta/checkvalid.php",form);
+		yield return download;
+		
+		
+		
+		if(!string.IsNullOrEmpty(download.error)) {
+			print( "Error downloading: " + download.error );
+			confirmation="Error downloading: " + download.error;
+		} else {
+			confirmation=download.text;
+			if(confirmation.Equals("0")){
+				Step=11;
+				confirmation=string.Empty;
+			}
+			else if(confirmation.Equals("1")){
+				Step=3;
+			}
+		}
+		
+	}
+	
+	IEnumerator SignUp(string Username,string Telephone){
+		
+		
+		WWWForm form = new WWWForm();
+		form.AddField("telephone",Telephone);
+		form.AddField("username",Username);
+		WWW download = new WWW("https://www.renvalio.example/beta/test.php",form);
+		yield return download;
+		
+		
+		
+		if(!string.IsNullOrEmpty(download.error)) {
+			print( "Error downloading: " + download.error );
+			confirmation="Error downloading: " + download.error;
+		} else {
+			confirmation=download.text;
+			Step=10;
+		}
+	}
+	
+	IEnumerator SignUpFinal(){
+		
+		WWWForm form = new WWWForm();
+		form.AddField("telephone",session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]);
+		form.AddField("username",session.CustomerAtTheCurrentSession.Username);
+		form.AddField("password",session.CustomerAtTheCurrentSession.Password);
+		form.AddField("confirmation",session.CustomerAtTheCurrentSession.Password);
+		form.AddField("email",session.CustomerAtTheCurrentSession.email);
+		form.AddField("country",session.CustomerAtTheCurrentSession.country);
+		form.AddField("last",session.CustomerAtTheCurrentSession.Surname);
+		form.AddField("first",session.CustomerAtTheCurrentSession.Name);
+		if(!session.CustomerAtTheCurrentSession.promoCode.Equals(string.Empty)){
+			form.AddField("promo",session.CustomerAtTheCurrentSession.promoCode);
+		}
+		
+		WWW download = new WWW("https://www.renvalio.example/beta/mobile/insert.php", form);
+		yield return download;
+		
+		if(!string.IsNullOrEmpty(download.error)) {
+			print( "Error downloading: " + download.error );
+			confirmation="Error downloading: " + download.error;
+		} else {
+			
+			Step=0;
+			enabled=false;
+			gameObject.GetComponent<SignIn>().enabled=true;
+		}
+	}
+	
+	
+	
+	
+	private void OnGUI(){
+		GUI.skin=aSk;
+		
+		
+		if(Step==0){
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"Please Enter Your Username and Password:");
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.2f,(float) 0.5,(float)0.15),"Username:");
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.37f,(float) 0.5,(float)0.15),"Password:");
+			session.CustomerAtTheCurrentSession.Username=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.20f,(float) 0.45,(float)0.15),session.CustomerAtTheCurrentSession.Username);
+			session.CustomerAtTheCurrentSession.Password=GUI.PasswordField(AssemblyCSharp.RectBuilder.build(0.50f,0.37f,(float) 0.45,(float)0.15),session.CustomerAtTheCurrentSession.Password,'*');
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Next")){
+				StartCoroutine(SignInToDB());
+				timeOut=0;
+				Step=4;
+			}
+			
+		}
+		else if(Step==1){
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"Please Enter Your Details:");
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.2f,(float) 0.5,(float)0.15),"Forename:");
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.35f,(float) 0.5,(float)0.15),"Surname:");
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,(float) 0.5,(float)0.15),"Email:");
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.65f,(float) 0.5,(float)0.15),"Country:");
+			session.CustomerAtTheCurrentSession.Name=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.2f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.Name);
+			session.CustomerAtTheCurrentSession.Surname=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.35f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.Surname);
+			session.CustomerAtTheCurrentSession.email=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.5f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.email);
+			session.CustomerAtTheCurrentSession.country=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.65f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.country);
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Next")){
+				Step=2;
+			}
+			
+			
+			
+		}
+		else if(Step==2){
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"Please enter your number and the country code bellow:");
+			session.CustomerAtTheCurrentSession.Telephones[0]=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.0f,0.2f,(float) 0.2,(float)0.2),session.CustomerAtTheCurrentSession.Telephones[0]);
+			session.CustomerAtTheCurrentSession.Telephones[1]=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.2f,0.2f,(float) 0.8,(float)0.2),session.CustomerAtTheCurrentSession.Telephones[1]);
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,(float) 1,(float)0.2),"When you click verify number,\n we will call you to the above number for verification");
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Verify Number")){
+				StartCoroutine(SignInToDB(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
+				timeOut=0;
+				Step=4;
+			}
+			
+		}else if(Step==3){
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"If you have a Promo Code enter it bellow or click complete");
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.36f,(float) 0.5,(float)0.15),"Promo Code:");
+			session.CustomerAtTheCurrentSession.promoCode=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.5f,0.36f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.promoCode);
+			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,(float) 1,(float)0.2),"When you click Complete you accept the term and conditions which are avaiable at renvalio.example");
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Complete")){
+				StartCoroutine(SignUpFinal());
+				session.CustomerAtTheCurrentSession.Telephones=new System.Collections.Generic.List<string>();
+			}
+			
+		}else if(Step==4){
+			timeOut+=(float)1*Time.deltaTime;
+			if(timeOut<30){
+				GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Please wait....");
+			}else{
+				GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"It looks like you have been disconecceted from the internet..");
+				if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Ok")){
+					Step=0;
+					timeOut=0;
+				}
+			}
+			
+		}
+		else if(Step==5){
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Please choose A Different username");
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Ok")){
+					Step=0;
+			}
+		}else if(Step==6){
+			
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Please choose A Different username");
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.5f,0.57f,(float) 0.55,0.2f),"Ok")){
+				Step=0;
+			}
+		}else if(Step==9){
+			StartCoroutine(SignUp(session.CustomerAtTheCurrentSession.Username,session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
+			Step=10;
+		}else if(Step==10){
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"You will be called in 10 Seconds \n ,Please enter The following Number when you are called:"+confirmation+"\n After Validating your number tap on Done");
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Done")){
+				timeOut=0;
+				StartCoroutine(SignInToDB(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1],false));
+				Step=4;
+			}
+		}else if(Step==11){
+			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Sorry you faild to validate your Number, please try Again");
+			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.5f,0.57f,(float) 0.55,(float)0.2),"Ok")){
+				Step=2;
+			}
+		}
+		
+	}
+	
+}

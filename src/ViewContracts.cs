@@ -1,0 +1,197 @@
+using UnityEngine;
+
+public class ViewContracts : MonoBehaviour {
+	public GUISkin thisSkin;
+	
+	Vector2 scrollViewVector =  Vector2.zero;
+	
+	private string searchThis=string.Empty;
+	
+	public int displayC;
+	
+	public string text="+";
+	public int indicator=-1;
+	
+	float countDonw=4;
+	
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	void OnGUI(){
+		GUI.skin=thisSkin;
+		
+		GUI.Box(new Rect(0,0,Screen.width,Screen.height*0.1f),"Contacts");
+		searchThis=GUI.TextField(new Rect(0,Screen.height*0.1f,Screen.width,Screen.height*0.1f),searchThis);
+		
+		displayBox(string.Empty);
+		
+		if(GUI.Button(new Rect(0,Screen.height*0.9f,Screen.width,Screen.height*0.1f),"Add New Contract")){
+			gameObject.GetComponent<AddEditContractMenu>().enabled=true;
+			AssemblyCSharp.session.dontQuitPlease=2;
+			gameObject.GetComponent<AddEditContractMenu>().contractToEdit=-1;
+			enabled=false;
+		}
+		
+	}
+	
+	private void displayBox(string aSt){
+		if(searchThis.Equals(string.Empty)){
+		
+		
+		float aa=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
+		
+		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , (float)0.7*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
+		
+		float a=0.2F;
+		
+		
+	
+		
+		
+		int counter=0;
+		foreach(AssemblyCSharp.contact aCont in AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts){
+			
+		
+			
+			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * (float) 0.95 , (float)0.1*Screen.height),aCont.name)){
+				displayC=counter;
+				AssemblyCSharp.session.dontQuitPlease=2;
+				gameObject.GetComponent<DisplayAContract>().enabled=true;
+				gameObject.GetComponent<DisplayAContract>().contractToEdit=counter;
+				enabled=false;
+			}
+			counter++;
+			
+			a+=.1f;
+			
+			
+			
+		}
+		
+		
+		GUI.EndScrollView();
+		
+	}
+	else{
+		
+		
+		float aa=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
+		
+		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , (float)0.7*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
+		
+		float a=0.2F;
+		
+		
+		int counter=0;
+		foreach(AssemblyCSharp.contact aCont in AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts){
+			
+			if(aCont.name.ToLower().StartsWith(searchThis.ToLower())){
+			
+			
+			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * (float) 0.95 , (float)0.1*Screen.height),aCont.name)){
+				displayC=counter;
+			}
+			counter++;
+			
+			a+=.1f;
+			}
+			
+			
+		}
+		
+		GUI.EndScrollView();
+		
+	}
+		
+		
+		
+		
+	}
+	
+	private void DisplayContact() {
+		if(AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count>displayC){
+			GUI.Box(new Rect(0,0,Screen.width,Screen.height*0.1f),"Display Contact");
+			GUI.Box(new Rect(0,Screen.height*0.1f,Screen.width*5,Screen.height*0.1f),AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].name);
+			AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].name=GUI.TextField(new Rect(0,Screen.height*0.1f,Screen.width,Screen.height*0.1f),AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].name);
+		if(!AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].home.Equals(string.Empty)){
+				if(GUI.Button(new Rect(0,Screen.height*0.2f,Screen.width,Screen.height*0.1f),AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].home)){
+					gameObject.GetComponent<GUIEconnect>().texttt=AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].home;
+				}
+			}else if(GUI.Button(new Rect(0,Screen.height*0.2f,Screen.width,Screen.height*0.2f),"H:Tap To add")){
+				indicator=1;
+			}
+			if(!AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].mobile.Equals(string.Empty)){
+				if(GUI.Button(new Rect(0,Screen.height*0.4f,Screen.width,Screen.height*0.2f),AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].mobile)){
+					gameObject.GetComponent<GUIEconnect>().texttt=AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].mobile;
+				}
+			}else if(GUI.Button(new Rect(0,Screen.height*0.4f,Screen.width,Screen.height*0.2f),"M:Tap To add")){
+				indicator=2;
+			}
+			if(!AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].work.Equals(string.Empty)){
+				if(GUI.Button(new Rect(0,Screen.height*0.6f,Screen.width,Screen.height*0.1f),AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].work)){
+					gameObject.GetComponent<GUIEconnect>().texttt=AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].work;
+				}
+			}else if(GUI.Button(new Rect(0,Screen.height*0.6f,Screen.width,Screen.height*0.1f),"W:Tap To add")){
+				indicator=3;
+			}
+		}
+	}
+	
+	private void showKeyboard() {
+		if(GUI.Button(new Rect(0,Screen.height*0.0f,Screen.width,Screen.height*0.1f),text)){
+				
+			}
+		
+		
+		string aa="123456789*0#";
+		int cc=0;int cd=0;
+		foreach(char bb in aa.ToCharArray()){
+			if(cc>2){
+				cc=0;cd++;
+			}
+		
+			if(GUI.Button(new Rect(Screen.width*((float)0.3307*cc)  ,Screen.height*0.4f+Screen.height*((float)0.086*cd),Screen.width * (float) 0.34 , Screen.height*(float)0.086),bb+string.Empty)){
+				text+=bb;
+			}
+			cc++;
+		}
+		if(GUI.Button(new Rect(Screen.width*0.67f,Screen.height*0.75f,Screen.width * (float) 0.33 , (float)0.12*Screen.height),"<")){
+			if(text.Length>1){
+				text=text.Substring(0,text.Length-1);
+			}
+		}
+		if(GUI.Button(new Rect(0,Screen.height*0.8f,Screen.width,Screen.height*0.2f),"Done")){
+			if(indicator==1){
+				AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].home=text;
+				indicator=0;
+			}else if(indicator==2){
+				AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].mobile=text;
+				indicator=0;
+			}else if(indicator==3){
+				AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts[displayC].work=text;
+				indicator=0;
+			}
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if(Input.GetKey("escape")){
+			
+			if(!AssemblyCSharp.session.pleaseWAIT){
+				gameObject.GetComponent<GUIEconnect>().enabled=true;
+				enabled=false;
+			}else{countDonw=0;}
+			
+			
+		}
+		if(countDonw<4){
+			countDonw+=1*Time.deltaTime;
+		}else{
+			AssemblyCSharp.session.dontQuitPlease=2;
+		}
+	}
+}
