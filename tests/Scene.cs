@@ -9,27 +9,49 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each test: the phone scene as the start builds it, a fresh Customer and a data folder of its own.</summary>
-public class Scene
+/// <summary>
+/// Each test: the services' stand-in on a free port with ann's account, a data folder of its own, and the phone
+/// scene as the start builds it, with a fresh Customer.
+/// </summary>
+public class Scene : IDisposable
 {
 	protected readonly string Data = Directory.CreateTempSubdirectory().FullName;
+	protected readonly string Url;
+	protected readonly Services Server;
 
 	public Scene()
 	{
+		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+		listener.Start();
+		int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+		listener.Stop();
+		Server = new Services(port);
+		Server.AddAccount("ann:secret:Ann Lee:+447700900001:12.5");
+		Url = "http://127.0.0.1:" + port;
+		Environment.SetEnvironmentVariable("WWW_BASE_URL", Url);
 		Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Data);
-		Environment.SetEnvironmentVariable("WWW_BASE_URL", "http://127.0.0.1:" + FreePort());
+		NewPhone();
+	}
+
+	public void Dispose()
+	{
+		Server.Stop();
+	}
+
+	protected static void NewPhone()
+	{
 		session.CustomerAtTheCurrentSession = new Customer();
 		session.dontQuitPlease = 0;
 		Scenes.Phone();
 		Host.Frame(0.1f);
 	}
 
-	protected static int FreePort()
+	/// <summary>Types the credentials into the sign-in screen and taps Sign In.</summary>
+	protected static void SignIn(string password = "secret")
 	{
-		TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-		listener.Start();
-		listener.Stop();
-		return ((IPEndPoint)listener.LocalEndpoint).Port;
+		Type(1, "ann");
+		Type(2, password);
+		Click("Sign In");
 	}
 
 	protected static bool Shows(string text)

@@ -1,3 +1,4 @@
+using System.IO;
 using AssemblyCSharp;
 using UnityEngine;
 using Xunit;
@@ -15,14 +16,52 @@ public class SignInTests : Scene
 	[Fact]
 	public void SignInWithNoServerEndsInConnectionErrorAfterTheTimeout()
 	{
-		Type(1, "ann");
-		Click("Sign In");
+		Server.Stop();
+		SignIn();
 		for (int i = 0; i < 550; i++)
 			Host.Frame(0.1f);
 		Assert.False(Shows("Connection Error"));
 		See("Connection Error");
 		Click("Ok");
 		See("Sign In");
+	}
+
+	[Fact]
+	public void SignInOpensTheDialerWithTheCreditsAndTheDefaultNumber()
+	{
+		SignIn();
+		See("Show panel");
+		Click("Show panel");
+		See("12.500$");
+		Assert.True(Shows("+447700900001"));
+	}
+
+	[Fact]
+	public void AWrongPasswordIsRefusedAndOkBringsTheFormBack()
+	{
+		SignIn("wrong");
+		See("Your User Name or Password is incorrect:");
+		Click("Ok");
+		See("Sign In");
+	}
+
+	[Fact]
+	public void RememberMeFillsInTheNextStartUntickedDeletesAndLogOutReturnsToSignIn()
+	{
+		SignIn();
+		See("Show panel");
+		string saved = Path.Combine(Data, "ii.csx");
+		Assert.Equal(new[] { "ann", "secret" }, File.ReadAllLines(saved));
+		Click("Show panel");
+		See("Log Out");
+		Click("Log Out");
+		See("Sign In");
+		NewPhone();
+		Assert.Equal("ann", Host.Controls[1].value);
+		Click("Remember Me");
+		Click("Sign In");
+		See("Show panel");
+		Assert.False(File.Exists(saved));
 	}
 
 	[Fact]

@@ -1,0 +1,46 @@
+using System.Collections.Generic;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+public class SignUpTests : Scene
+{
+	[Fact]
+	public async Task SignUpWithAVerifiedNumberMakesAnAccountThatSignsIn()
+	{
+		Click("Sign Up");
+		Type(3, "bob");
+		Type(4, "pw");
+		Click("Next");
+		See("Please Enter Your Details:");
+		Type(5, "Bob");
+		Type(6, "Ray");
+		Click("Next");
+		Type(1, "+44");
+		Type(2, "7700900002");
+		Click("Verify Number");
+		See("Please enter The following Number");
+		string code = Regex.Match(Host.Controls[0].text, @"called:(\d+)").Groups[1].Value;
+		(await new HttpClient().PostAsync(Url + "/phone/keypad", new FormUrlEncodedContent(new Dictionary<string, string> { ["telephone"] = "+447700900002", ["code"] = code }))).EnsureSuccessStatusCode();
+		Click("Done");
+		See("Promo Code:");
+		Click("Complete");
+		See("Sign In");
+		Assert.Equal(new[] { "Bob", "Ray", "+447700900002" }, new[] { Server.Accounts["bob"].First, Server.Accounts["bob"].Last, Server.Accounts["bob"].Numbers[0] });
+		Click("Sign In");
+		See("Show panel");
+	}
+
+	[Fact]
+	public void ATakenUsernameIsRefusedAndEscapeGoesBackToSignIn()
+	{
+		Click("Sign Up");
+		Type(3, "ann");
+		Click("Next");
+		See("Please choose A Different username");
+		Host.Key("escape");
+		See("Sign In");
+	}
+}
