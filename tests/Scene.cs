@@ -54,6 +54,21 @@ public class Scene : IDisposable
 		Click("Sign In");
 	}
 
+	/// <summary>Signs in and brings the dialer's panel down.</summary>
+	protected static void Dialer()
+	{
+		SignIn();
+		See("Show panel");
+		Click("Show panel");
+		See("12.500$");
+	}
+
+	/// <summary>Taps the first control of the screen that matches, by its number.</summary>
+	protected static void Click(Predicate<Control> match)
+	{
+		Click(Host.Controls.FindIndex(match).ToString());
+	}
+
 	protected static bool Shows(string text)
 	{
 		return Host.Controls.Any(c => c.OnScreen && c.text.Contains(text));
@@ -70,6 +85,12 @@ public class Scene : IDisposable
 	protected static void Click(string target)
 	{
 		Host.Click(target);
+		Host.Frame(0.1f);
+	}
+
+	protected static void Key(string name)
+	{
+		Host.Key(name);
 		Host.Frame(0.1f);
 	}
 

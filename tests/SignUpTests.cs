@@ -40,7 +40,7 @@ public class SignUpTests : Scene
 		Type(3, "ann");
 		Click("Next");
 		See("Please choose A Different username");
-		Host.Key("escape");
+		Key("escape");
 		See("Sign In");
 	}
 }

@@ -123,6 +123,38 @@ public class Services
 					return "ERROR";
 				Accounts[f["username"]] = new Account { Password = f["password"], First = f["first"], Last = f["last"], Numbers = { f["telephone"] } };
 				return "Account " + f["username"] + " created";
+			case "/beta/mobile/retcontacts.php":
+				if (!signedIn)
+					return "ERROR";
+				return string.Concat(a.Contacts.Select(c => c[0] + "," + string.Join(",", c.Skip(1).Select(n => n == string.Empty ? "0" : n)) + "-")) + "EN!D";
+			case "/beta/mobile/addcontact.php":
+				if (!signedIn)
+					return "ERROR";
+				a.Contacts.Add(new[] { f["name"], f["mobile"], f["home"], f["office"] });
+				return "Contact " + f["name"] + " added";
+			case "/beta/mobile/editcontact.php":
+				if (!signedIn)
+					return "ERROR";
+				int i = a.Contacts.FindIndex(c => c[0] == f["name"]);
+				if (i < 0)
+					return "No contact named " + f["name"];
+				a.Contacts[i] = new[] { f["name"], f["mobile"], f["home"], f["office"] };
+				return "Contact " + f["name"] + " updated";
+			case "/beta/c2c/makecall2.php":
+				if (!Accounts.TryGetValue(f["c2caller"] ?? string.Empty, out Account caller))
+					return "ERROR";
+				caller.Calls.Add(new[] { f["caller"], f["called"].TrimStart('+'), "0", now, "0.0000" });
+				return "Ringing " + f["caller"] + ", then connecting it with " + f["called"];
+			case "/beta/mobile/sms-rest.php":
+				if (!signedIn)
+					return "ERROR";
+				a.Sms.Add(new[] { f["receiver"], now, "0.0000", f["sms"] });
+				return "Message sent to " + f["receiver"];
+			case "/beta/mobile/apphistory.php":
+				if (a == null)
+					return string.Empty;
+				bool sms = f["type"] == "sms";
+				return string.Concat((sms ? a.Sms : a.Calls).Select((e, i) => (i + 1) + "," + string.Join(",", e.Take(sms ? 3 : 5)) + "!"));
 		}
 		return null;
 	}
