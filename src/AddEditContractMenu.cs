@@ -121,8 +121,9 @@ public class AddEditContractMenu : MonoBehaviour {
 					// is disabled.
 					StartCoroutine (ConnectToDB (aContact));
 					
-					// The same aContact instance is stored in the list. Update replaces aContact
-					// only when contractToEdit is -1, so the stored entry is not overwritten.
+					// The same aContact instance is stored in the list. Update replaces it with a
+					// new contact only when contractToEdit is -1, so the stored entry is not
+					// overwritten.
 					session.CustomerAtTheCurrentSession.AllContracts.Add(aContact);
 
 					GetComponent<ViewContracts> ().enabled = true;
@@ -132,9 +133,9 @@ public class AddEditContractMenu : MonoBehaviour {
 				}
 								
 						} else {
-				// In edit mode the number fields write straight into the stored contact on every
+				// In edit mode the fields write straight into the stored contact on every
 				// frame. Edits therefore take effect locally before Update Contact is pressed.
-				aContact.name = GUI.TextField (RectBuilder.build (0.5f, 0.2f, 0.45f, 0.15f), session.CustomerAtTheCurrentSession.AllContracts[contractToEdit].name);
+				session.CustomerAtTheCurrentSession.AllContracts[contractToEdit].name = GUI.TextField (RectBuilder.build (0.5f, 0.2f, 0.45f, 0.15f), session.CustomerAtTheCurrentSession.AllContracts[contractToEdit].name);
 				
 				session.CustomerAtTheCurrentSession.AllContracts[contractToEdit].home = checkAndAdd(GUI.TextField (RectBuilder.build (0.5f, 0.37f, 0.45f, 0.15f), session.CustomerAtTheCurrentSession.AllContracts[contractToEdit].home));
 				
@@ -174,8 +175,8 @@ public class AddEditContractMenu : MonoBehaviour {
 			contractToEdit = -2;
 			aContact = new contact();
 
-		} else if (contractToEdit > 0) {
-			
+		} else if (contractToEdit >= 0) {
+			aContact = session.CustomerAtTheCurrentSession.AllContracts[contractToEdit];
 		}
 
 

@@ -27,6 +27,7 @@ public class AddNewContractPopUp : MonoBehaviour {
 			if (GUI.Button (new Rect (0, Screen.height * 0.3f, Screen.width, Screen.height * 0.1f), "Add New Home Number")) {
 				GetComponent<AddEditContractMenu> ().enabled = true;
 				session.dontQuitPlease = 2;
+				GetComponent<AddEditContractMenu> ().aContact = new contact ();
 								// The value -5 keeps add mode but avoids the -1 reset in
 								// AddEditContractMenu.Update, so the number set on the next line
 								// survives.
@@ -38,12 +39,14 @@ public class AddNewContractPopUp : MonoBehaviour {
 						}if (GUI.Button (new Rect (0, Screen.height * 0.41f, Screen.width, Screen.height * 0.1f), "Add New Mobile Number")) {
 								GetComponent<AddEditContractMenu> ().enabled = true;
 				session.dontQuitPlease = 2;
+				GetComponent<AddEditContractMenu> ().aContact = new contact ();
 				GetComponent<AddEditContractMenu> ().contractToEdit = -5;
 				GetComponent<AddEditContractMenu> ().aContact.mobile = Number;
 								enabled = false;
 						}if (GUI.Button (new Rect (0, Screen.height * 0.52f, Screen.width, Screen.height * 0.1f), "Add New Office Number")) {
 								GetComponent<AddEditContractMenu> ().enabled = true;
 				session.dontQuitPlease = 2;
+				GetComponent<AddEditContractMenu> ().aContact = new contact ();
 				GetComponent<AddEditContractMenu> ().contractToEdit = -5;
 				GetComponent<AddEditContractMenu> ().aContact.work = Number;
 								enabled = false;

@@ -93,11 +93,15 @@ public class ViewContracts : MonoBehaviour {
 			
 			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * (float) 0.95 , (float)0.1*Screen.height),aCont.name)){
 				displayC=counter;
+				AssemblyCSharp.session.dontQuitPlease=2;
+				gameObject.GetComponent<DisplayAContract>().enabled=true;
+				gameObject.GetComponent<DisplayAContract>().contractToEdit=counter;
+				enabled=false;
 			}
-			counter++;
 			
 			a+=.1f;
 			}
+			counter++;
 			
 			
 		}

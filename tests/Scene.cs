@@ -63,6 +63,27 @@ public class Scene : IDisposable
 		See("12.500$");
 	}
 
+	/// <summary>Gives ann three contacts on the server, signs in and opens the contacts list.</summary>
+	protected void Contacts()
+	{
+		Server.Accounts["ann"].Contacts.Add(new[] { "Bob Stone", "+11", "0", "0" });
+		Server.Accounts["ann"].Contacts.Add(new[] { "Al Ray", "+22", "+33", "0" });
+		Server.Accounts["ann"].Contacts.Add(new[] { "Cy Dee", "0", "0", "+44" });
+		Dialer();
+		Click("ContactButton");
+		See("Add New Contract");
+	}
+
+	/// <summary>Keys the number on the dialer, calls it and taps Finish.</summary>
+	protected static void CallAndFinish(params string[] keys)
+	{
+		foreach (string key in keys)
+			Click(key);
+		Click("");
+		See("Status:Ringing");
+		Click("Finish");
+	}
+
 	/// <summary>Taps the first control of the screen that matches, by its number.</summary>
 	protected static void Click(Predicate<Control> match)
 	{
