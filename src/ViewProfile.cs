@@ -38,6 +38,7 @@ public class ViewProfile : MonoBehaviour {
 			confirmation2 = download.text;
 			if(confirmation2.Contains(","))
 			{
+				AssemblyCSharp.TheOneQuenstion.QuenstionFields.Clear();
 				for(int i=0;i<confirmation2.Split(',').Length-1;i++)
 				{
 					AssemblyCSharp.TheOneQuenstion.QuenstionFields.Add(confirmation2.Split(',')[i]);

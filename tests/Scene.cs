@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using AssemblyCSharp;
 using UnityEngine;
@@ -52,6 +54,15 @@ public class Scene : IDisposable
 		Type(1, "ann");
 		Type(2, password);
 		Click("Sign In");
+	}
+
+	/// <summary>Posts the fields, given as name and value in turn, to a path of the services' stand-in.</summary>
+	protected void Post(string path, params string[] fields)
+	{
+		Dictionary<string, string> form = new Dictionary<string, string>();
+		for (int i = 0; i < fields.Length; i += 2)
+			form[fields[i]] = fields[i + 1];
+		new HttpClient().PostAsync(Url + path, new FormUrlEncodedContent(form)).Result.EnsureSuccessStatusCode();
 	}
 
 	/// <summary>Signs in and brings the dialer's panel down.</summary>

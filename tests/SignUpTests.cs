@@ -1,14 +1,11 @@
-using System.Collections.Generic;
-using System.Net.Http;
 using System.Text.RegularExpressions;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
 public class SignUpTests : Scene
 {
 	[Fact]
-	public async Task SignUpWithAVerifiedNumberMakesAnAccountThatSignsIn()
+	public void SignUpWithAVerifiedNumberMakesAnAccountThatSignsIn()
 	{
 		Click("Sign Up");
 		Type(3, "bob");
@@ -23,7 +20,7 @@ public class SignUpTests : Scene
 		Click("Verify Number");
 		See("Please enter The following Number");
 		string code = Regex.Match(Host.Controls[0].text, @"called:(\d+)").Groups[1].Value;
-		(await new HttpClient().PostAsync(Url + "/phone/keypad", new FormUrlEncodedContent(new Dictionary<string, string> { ["telephone"] = "+447700900002", ["code"] = code }))).EnsureSuccessStatusCode();
+		Post("/phone/keypad", "telephone", "+447700900002", "code", code);
 		Click("Done");
 		See("Promo Code:");
 		Click("Complete");

@@ -32,6 +32,8 @@ public class Services
 	public readonly Dictionary<string, Account> Accounts = new Dictionary<string, Account>();
 	readonly HashSet<string> verified = new HashSet<string>();
 	readonly Dictionary<string, string> codes = new Dictionary<string, string>();
+	/// <summary>The open question as quiz.php answers it; null when none is open.</summary>
+	string question;
 	/// <summary>score, daily score</summary>
 	public readonly Dictionary<string, int[]> Scores = new Dictionary<string, int[]>();
 	readonly HttpListener listener = new HttpListener();
@@ -76,23 +78,23 @@ public class Services
 	{
 		while (listener.IsListening)
 		{
-			HttpListenerContext c;
 			try
 			{
-				c = listener.GetContext();
+				HttpListenerContext c = listener.GetContext();
+				NameValueCollection fields = HttpUtility.ParseQueryString(c.Request.Url.Query);
+				fields.Add(HttpUtility.ParseQueryString(new StreamReader(c.Request.InputStream).ReadToEnd()));
+				string answer;
+				lock (this)
+					answer = Answer(c.Request.Url.AbsolutePath, fields);
+				c.Response.StatusCode = answer == null ? 404 : 200;
+				c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer ?? "Not found"));
+				c.Response.Close();
 			}
-			catch (Exception)
+			catch (Exception e)
 			{
-				return;
+				if (listener.IsListening)
+					Console.Error.WriteLine(e.Message);
 			}
-			NameValueCollection fields = HttpUtility.ParseQueryString(c.Request.Url.Query);
-			fields.Add(HttpUtility.ParseQueryString(new StreamReader(c.Request.InputStream).ReadToEnd()));
-			string answer;
-			lock (this)
-				answer = Answer(c.Request.Url.AbsolutePath, fields);
-			c.Response.StatusCode = answer == null ? 404 : 200;
-			c.Response.OutputStream.Write(Encoding.UTF8.GetBytes(answer ?? "Not found"));
-			c.Response.Close();
 		}
 	}
 
@@ -155,6 +157,26 @@ public class Services
 					return string.Empty;
 				bool sms = f["type"] == "sms";
 				return string.Concat((sms ? a.Sms : a.Calls).Select((e, i) => (i + 1) + "," + string.Join(",", e.Take(sms ? 3 : 5)) + "!"));
+			case "/app/done.php":
+			case "/done.php":
+				return question == null ? "T!RUE" : "F!ALSE";
+			case "/app/quiz.php":
+				return question ?? string.Empty;
+			case "/scores.php":
+				if (!Scores.TryGetValue(f["username"] ?? string.Empty, out int[] score))
+					Scores[f["username"] ?? string.Empty] = score = new int[2];
+				if (f["answer"] == "correct")
+				{
+					score[0]++;
+					score[1]++;
+				}
+				return score[0] + "," + score[1];
+			case "/lecturer/ask":
+				question = f["question"] + "," + f["answers"] + "," + f["correct"] + ",";
+				return "Asked: " + question;
+			case "/lecturer/close":
+				question = null;
+				return "Closed";
 		}
 		return null;
 	}
