@@ -8,8 +8,7 @@ public class SignInTests : Scene
 	[Fact]
 	public void EscapeOnTheSignInScreenQuits()
 	{
-		Host.Key("escape");
-		Host.Frame(0.1f);
+		Key("escape");
 		Assert.True(Host.Quit);
 	}
 
@@ -29,10 +28,7 @@ public class SignInTests : Scene
 	[Fact]
 	public void SignInOpensTheDialerWithTheCreditsAndTheDefaultNumber()
 	{
-		SignIn();
-		See("Show panel");
-		Click("Show panel");
-		See("12.500$");
+		Dialer();
 		Assert.True(Shows("+447700900001"));
 	}
 
