@@ -78,7 +78,7 @@ public class DialerTests : Scene
 		Click("4");
 		Click("2");
 		Click("Done");
-		Host.Type(Host.Controls.FindIndex(c => c.kind == "TextArea").ToString(), "Hello");
+		Type(Host.Controls.FindIndex(c => c.kind == "TextArea"), "Hello");
 		Click("Send");
 		Host.Frame(0.1f);
 		Assert.Equal(new[] { "+42", "Hello" }, new[] { Server.Accounts["ann"].Sms[0][0], Server.Accounts["ann"].Sms[0][3] });
