@@ -246,6 +246,7 @@ public class GUIEconnect : MonoBehaviour {
 					this.enabled = false;
 					gameObject.GetComponent<AddNewContractPopUp>().enabled = true;
 					gameObject.GetComponent<AddNewContractPopUp>().Number = texttt;
+					gameObject.GetComponent<AddNewContractPopUp>().stage = 0;
 				}
 			}
 		}

@@ -137,6 +137,7 @@ public class SignIn : MonoBehaviour {
 		session.CustomerAtTheCurrentSession.Name =StrgFromDb.Split(',')[0].Split(' ')[0];
 		session.CustomerAtTheCurrentSession.Surname = StrgFromDb.Split(',')[0];
 		session.CustomerAtTheCurrentSession.credits = StrgFromDb.Split(',')[1];
+		session.CustomerAtTheCurrentSession.Telephones.Clear();
 			for(int counter=2;counter<StrgFromDb.Split(',').Length;counter++)
 		{
 			session.CustomerAtTheCurrentSession.Telephones.Add(StrgFromDb.Split(',')[counter]);
@@ -155,6 +156,7 @@ public class SignIn : MonoBehaviour {
 			session.CustomerAtTheCurrentSession.Name =StrgFromDb.Split(',')[0].Split(' ')[0];
 			session.CustomerAtTheCurrentSession.Surname = StrgFromDb.Split(',')[0];
 			session.CustomerAtTheCurrentSession.credits = StrgFromDb.Split(',')[1];
+			session.CustomerAtTheCurrentSession.Telephones.Clear();
 			for(int counter=2;counter<StrgFromDb.Split(',').Length;counter++)
 			{
 				session.CustomerAtTheCurrentSession.Telephones.Add(StrgFromDb.Split(',')[counter]);

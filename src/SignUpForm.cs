@@ -10,7 +10,7 @@ public class SignUpForm : MonoBehaviour {
 	public float timeOut;
 	
 	// Use this for initialization
-	void Start () {
+	void OnEnable () {
 		session.CustomerAtTheCurrentSession.Telephones.Add("+");
 		session.CustomerAtTheCurrentSession.Telephones.Add(string.Empty);
 	}

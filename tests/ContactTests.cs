@@ -130,6 +130,20 @@ public class ContactTests : Scene
 	}
 
 	[Fact]
+	public void AfterASlotWasPickedTheNextUnknownNumberIsAskedAboutAgain()
+	{
+		Contacts();
+		Click("Bob Stone");
+		Click("+11");
+		CallAndFinish("5");
+		Click("Existing Contract");
+		Click("Al Ray");
+		Click(" Office Number");
+		CallAndFinish("6");
+		See("No Thanks");
+	}
+
+	[Fact]
 	public void AnUnknownNumberAddedAfterAnAddStartsANewContact()
 	{
 		Contacts();

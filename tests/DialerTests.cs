@@ -104,4 +104,18 @@ public class DialerTests : Scene
 		See("ContactButton");
 		Assert.False(Shows("Your Profile"));
 	}
+
+	[Fact]
+	public void AfterTheSmsScreensRefetchTheProfileListsEachNumberOnce()
+	{
+		Dialer();
+		Click("SMS");
+		See("Show panel");
+		Click("Show panel");
+		Server.Accounts["ann"].Credits = 7.25m;
+		See("7.2500$");
+		Click("Ann");
+		See("Your Profile");
+		Assert.Single(Host.Controls, c => c.text == "+447700900001");
+	}
 }

@@ -33,6 +33,15 @@ public class SignInTests : Scene
 	}
 
 	[Fact]
+	public void SignInAfterAnEscapedSignUpShowsTheAccountsNumber()
+	{
+		Click("Sign Up");
+		Key("escape");
+		Dialer();
+		Assert.True(Shows("+447700900001"));
+	}
+
+	[Fact]
 	public void AWrongPasswordIsRefusedAndOkBringsTheFormBack()
 	{
 		SignIn("wrong");

@@ -40,4 +40,17 @@ public class SignUpTests : Scene
 		Key("escape");
 		See("Sign In");
 	}
+
+	[Fact]
+	public void ASecondSignUpInOneRunStillAsksForTheNumber()
+	{
+		Click("Sign Up");
+		Key("escape");
+		Click("Sign Up");
+		Type(3, "bob");
+		Click("Next");
+		See("Please Enter Your Details:");
+		Click("Next");
+		See("Verify Number");
+	}
 }

@@ -103,14 +103,20 @@ namespace UnityEngine
 				if (!m.started)
 				{
 					m.started = true;
-					m.GetType().GetMethod("Start", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(m, null);
+					Call(m, "Start");
 				}
-				m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(m, null);
+				Call(m, method);
 			}
 			catch (TargetInvocationException e)
 			{
 				Console.Error.WriteLine(e.InnerException);
 			}
+		}
+
+		/// <summary>Calls a script's message method by name, private ones included, if it has one.</summary>
+		internal static void Call(object m, string method)
+		{
+			m.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(m, null);
 		}
 
 		static bool Step(IEnumerator routine)

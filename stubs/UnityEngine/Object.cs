@@ -21,7 +21,20 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		public bool enabled = true;
+		bool on = true;
+
+		/// <summary>Going from false to true calls the script's OnEnable at once, inside the assignment.</summary>
+		public bool enabled
+		{
+			get { return on; }
+			set
+			{
+				bool was = on;
+				on = value;
+				if (value && !was)
+					Host.Call(this, "OnEnable");
+			}
+		}
 	}
 
 	public class MonoBehaviour : Behaviour
