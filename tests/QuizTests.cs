@@ -13,6 +13,13 @@ public class QuizTests : Scene
 		Host.Frame(0.1f);
 	}
 
+	/// <summary>The lecturer asks 2+2? with the answers 3, 4 and 5, and the question shows.</summary>
+	void Ask()
+	{
+		Post("/lecturer/ask", "question", "2+2?", "answers", "3,4,5", "correct", "2");
+		See("2+2?");
+	}
+
 	static string[] Answers()
 	{
 		return Host.Controls.Where(c => c.kind == "Button").Select(c => c.text).ToArray();
@@ -22,16 +29,14 @@ public class QuizTests : Scene
 	public void TheWelcomeScreenWaitsAndTheLecturersQuestionShowsWithinSeconds()
 	{
 		Assert.True(Shows("Welcome Ann Lee(ann)") && Shows("Your Score:0") && Shows("Your Daily Score:0") && Shows("Absent in 0"));
-		Post("/lecturer/ask", "question", "2+2?", "answers", "3,4,5", "correct", "2");
-		See("2+2?");
+		Ask();
 		Assert.Equal(new[] { "3", "4", "5" }, Answers());
 	}
 
 	[Fact]
 	public void ACorrectAnswerWaitsForTheCloseThenShowsCorrectWithTheServersScore()
 	{
-		Post("/lecturer/ask", "question", "2+2?", "answers", "3,4,5", "correct", "2");
-		See("2+2?");
+		Ask();
 		Click("4");
 		See("Please Wait for the rest of the students to Answer");
 		Post("/lecturer/close");
@@ -42,8 +47,7 @@ public class QuizTests : Scene
 	[Fact]
 	public void AfterAWrongAnswerTheOpenQuestionAndALaterOneShowOnlyThemselves()
 	{
-		Post("/lecturer/ask", "question", "2+2?", "answers", "3,4,5", "correct", "2");
-		See("2+2?");
+		Ask();
 		Click("3");
 		See("Please Wait for the rest of the students to Answer");
 		See("2+2?");
