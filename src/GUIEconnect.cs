@@ -285,7 +285,7 @@ public class GUIEconnect : MonoBehaviour {
 		form.AddField("called", texttt);
 		form.AddField("c2caller", session.CustomerAtTheCurrentSession.Username);
 		
-		WWW download = new WWW("http://voip.example/beta/c2c/makecall2.php", form);
+		WWW download = new WWW("https://voip.example/beta/c2c/makecall2.php", form);
 		yield return  download;
 		if(!string.IsNullOrEmpty(download.error)) 
 		{

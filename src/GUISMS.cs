@@ -213,7 +213,7 @@ public class GUISMS : MonoBehaviour {
 		smsText = string.Empty;
 		
 		
-		WWW download = new WWW("http://voip.example/beta/mobile/sms-rest.php", form);
+		WWW download = new WWW("https://voip.example/beta/mobile/sms-rest.php", form);
 		yield return  download;
 	    if(!string.IsNullOrEmpty(download.error)) 
 		{

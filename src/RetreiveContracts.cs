@@ -20,7 +20,7 @@ public class RetreiveContracts : MonoBehaviour {
 			session.CustomerAtTheCurrentSession.Password
 			);
 
-		WWW download = new WWW("http://api.example/beta/mobile/retcontacts.php", form);
+		WWW download = new WWW("https://api.example/beta/mobile/retcontacts.php", form);
 		yield return download;
 
 		if(!string.IsNullOrEmpty(download.error)) {

@@ -44,7 +44,7 @@ public class SignIn : MonoBehaviour {
 			session.CustomerAtTheCurrentSession.Password
 			);
 		
-		WWW download = new WWW("http://api.example/beta/mobile/login.php", form);
+		WWW download = new WWW("https://api.example/beta/mobile/login.php", form);
 		yield return download;
 		
 		if(!string.IsNullOrEmpty(download.error)) {
