@@ -75,7 +75,7 @@ public class GUIEconnect : MonoBehaviour {
 			GUI.DrawTexture(new Rect(Screen.width*0.4f,Screen.height*(0.1f - overshoot), Screen.width*0.2f,Screen.height*0.11f),RenvalioTexture);
 			
 			GUI.DrawTexture(new Rect(0,Screen.height*(0f - overshoot), Screen.width,Screen.height*0.11f),InfoRect);
-			GUI.Label(new Rect(Screen.width*0.4f,Screen.height*(0f - overshoot), Screen.width*0.2f,Screen.height*0.11f),session.CustomerAtTheCurrentSession.credits.Substring(0,6) + "$");
+			GUI.Label(new Rect(Screen.width*0.4f,Screen.height*(0f - overshoot), Screen.width*0.2f,Screen.height*0.11f),session.CustomerAtTheCurrentSession.credits.Substring(0,System.Math.Min(6,session.CustomerAtTheCurrentSession.credits.Length)) + "$");
 			if(GUI.Button(new Rect((Screen.width*0.7f), Screen.height*(0 - overshoot),(Screen.width*0.25f),(Screen.height*0.11f)),"Log Out", "label"))
 			{
 				session.CustomerAtTheCurrentSession = new Customer();

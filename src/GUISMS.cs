@@ -83,7 +83,7 @@ public class GUISMS : MonoBehaviour {
 		GUI.DrawTexture(new Rect(Screen.width*0.4f,Screen.height*(0.1f - overshoot), Screen.width*0.2f,Screen.height*0.11f),RenvalioTexture);
 		
 		GUI.DrawTexture(new Rect(0,Screen.height*(0f - overshoot), Screen.width,Screen.height*0.11f),InfoRect);
-		GUI.Label(new Rect(Screen.width*0.4f,Screen.height*(0f - overshoot), Screen.width*0.2f,Screen.height*0.11f),session.CustomerAtTheCurrentSession.credits.Substring(0,6) + "$");
+		GUI.Label(new Rect(Screen.width*0.4f,Screen.height*(0f - overshoot), Screen.width*0.2f,Screen.height*0.11f),session.CustomerAtTheCurrentSession.credits.Substring(0,System.Math.Min(6,session.CustomerAtTheCurrentSession.credits.Length)) + "$");
 		
 		if(GUI.Button(new Rect((Screen.width*0.7f), Screen.height*(0 - overshoot),(Screen.width*0.25f),(Screen.height*0.11f)),"Log Out", "label"))
 			{
@@ -210,7 +210,6 @@ public class GUISMS : MonoBehaviour {
 		form.AddField("receiver", texttt);
 		form.AddField("password", session.CustomerAtTheCurrentSession.Password);
 		form.AddField("sms", smsText);
-		smsText = string.Empty;
 		
 		
 		WWW download = new WWW("https://voip.example/beta/mobile/sms-rest.php", form);
@@ -222,6 +221,7 @@ public class GUISMS : MonoBehaviour {
 		else 
 		{
 			confirmation = download.text;
+			smsText = string.Empty;
 		}
 	}
 	

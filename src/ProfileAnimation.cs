@@ -54,7 +54,7 @@ public class ProfileAnimation : MonoBehaviour {
 			if(count > 1.0f)
 			{
 				count = 0.0f;
-				if(whereAreWe < ProfileAnimations.Count)
+				if(whereAreWe > 0)
 				{
 					whereAreWe += step;
 				}

@@ -145,7 +145,7 @@ public class SignUpForm : MonoBehaviour {
 			print( "Error downloading: " + download.error );
 			confirmation="Error downloading: " + download.error;
 		} else {
-			
+			session.CustomerAtTheCurrentSession.Telephones=new System.Collections.Generic.List<string>();
 			Step=0;
 			enabled=false;
 			gameObject.GetComponent<SignIn>().enabled=true;
@@ -207,7 +207,6 @@ public class SignUpForm : MonoBehaviour {
 			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,(float) 1,(float)0.2),"When you click Complete you accept the term and conditions which are avaiable at renvalio.example");
 			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Complete")){
 				StartCoroutine(SignUpFinal());
-				session.CustomerAtTheCurrentSession.Telephones=new System.Collections.Generic.List<string>();
 			}
 			
 		}else if(Step==4){

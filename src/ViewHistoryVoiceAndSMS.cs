@@ -129,7 +129,7 @@ public class ViewHistoryVoiceAndSMS : MonoBehaviour {
 				}catch{
 					
 				}
-				
+			}
 				if(GUI.Button(new Rect(Screen.width*0.5f,Screen.height*0.9f,Screen.width*0.5f,Screen.height*0.1f),"Next >")){
 					if(!GoBackWard){
 						GoForward=true;
@@ -177,7 +177,6 @@ public class ViewHistoryVoiceAndSMS : MonoBehaviour {
 					
 					
 				}
-			}
 			
 			
 		}else{

@@ -165,12 +165,13 @@ public class ContactTests : Scene
 	{
 		session.CustomerAtTheCurrentSession.AllContracts.Add(new contact { name = "bo", home = "+1" });
 		session.CustomerAtTheCurrentSession.AllContracts.Add(new contact { name = "Al", mobile = "+2", work = "+3" });
+		session.CustomerAtTheCurrentSession.AllContracts.Add(new contact { name = "Émile" });
 		deployContacts.DeployContracts();
 		Assert.True(File.Exists(Path.Combine(Data, "con.ctc")));
 		session.CustomerAtTheCurrentSession = new Customer();
 		deployContacts.withdrawContracts();
 		contact al = Contact(1);
 		Assert.Equal(new[] { "bo", "+1", "Al", "+2", "+3" }, new[] { Contact(0).name, Contact(0).home, al.name, al.mobile, al.work });
-		Assert.Equal(new[] { "Al", "bo" }, new deployContacts().AplhabeticSort(session.CustomerAtTheCurrentSession.AllContracts).Select(c => c.name));
+		Assert.Equal(new[] { "Al", "bo", "Émile" }, new deployContacts().AplhabeticSort(session.CustomerAtTheCurrentSession.AllContracts).Select(c => c.name));
 	}
 }

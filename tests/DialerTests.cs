@@ -43,8 +43,9 @@ public class DialerTests : Scene
 		Dialer();
 		Click("View History");
 		See("tel:222\nPrice:0.2000$\t4min\nDate:2026-12-02 10:00");
+		Assert.Single(Host.Controls, c => c.text == "Next >");
 		Click("Next >");
-		for (int i = 0; i < 600; i++)
+		for (int i = 0; i < 1100; i++)
 			Host.Frame(0.1f);
 		Assert.False(Shows("tel:222"));
 		Click("< Back");
@@ -79,11 +80,18 @@ public class DialerTests : Scene
 		Click("2");
 		Click("Done");
 		Type(Host.Controls.FindIndex(c => c.kind == "TextArea"), "Hello");
+		Offline(true);
+		Click("Send");
+		Host.Frame(0.1f);
+		Assert.Equal("Hello", Host.Controls.Find(c => c.kind == "TextArea").value);
+		Offline(false);
 		Click("Send");
 		Host.Frame(0.1f);
 		Assert.Equal(new[] { "+42", "Hello" }, new[] { Server.Accounts["ann"].Sms[0][0], Server.Accounts["ann"].Sms[0][3] });
 		Server.Accounts["ann"].Credits = 7.25m;
 		See("7.2500$");
+		AssemblyCSharp.session.CustomerAtTheCurrentSession.credits = "7.5";
+		See("7.5$");
 		Click("View History");
 		See("tel:+42\nPrice:0.0000$");
 		Click(c => c.text.StartsWith("tel:"));

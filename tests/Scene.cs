@@ -95,6 +95,12 @@ public class Scene : IDisposable
 		Click("Finish");
 	}
 
+	/// <summary>Points the scripts' requests at a port where nothing listens, or back at the services' stand-in.</summary>
+	protected void Offline(bool offline)
+	{
+		Environment.SetEnvironmentVariable("WWW_BASE_URL", offline ? "http://127.0.0.1:1" : Url);
+	}
+
 	/// <summary>Taps the first control of the screen that matches, by its number.</summary>
 	protected static void Click(Predicate<Control> match)
 	{

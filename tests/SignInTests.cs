@@ -30,6 +30,8 @@ public class SignInTests : Scene
 	{
 		Dialer();
 		Assert.True(Shows("+447700900001"));
+		session.CustomerAtTheCurrentSession.credits = "9.5";
+		See("9.5$");
 	}
 
 	[Fact]

@@ -23,6 +23,10 @@ public class SignUpTests : Scene
 		Post("/phone/keypad", "telephone", "+447700900002", "code", code);
 		Click("Done");
 		See("Promo Code:");
+		Offline(true);
+		Click("Complete");
+		Host.Frame(0.1f);
+		Offline(false);
 		Click("Complete");
 		See("Sign In");
 		Assert.Equal(new[] { "Bob", "Ray", "+447700900002" }, new[] { Server.Accounts["bob"].First, Server.Accounts["bob"].Last, Server.Accounts["bob"].Numbers[0] });

@@ -70,6 +70,13 @@ namespace AssemblyCSharp
 					}
 				}
 			}
+			foreach (contact entry in aL)
+			{
+				if (string.IsNullOrEmpty (entry.name) || lettres.IndexOf (entry.name.ToLower()[0]) < 0)
+				{
+					acontactList.Add (entry);
+				}
+			}
 			return acontactList;
 		}
 		public static void DeployContracts ()
