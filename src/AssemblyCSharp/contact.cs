@@ -39,19 +39,19 @@ namespace AssemblyCSharp
 					}
 					if (acontactentry.StartsWith("name:"))
 					{
-						c.name = acontactentry.Split(':')[1];
+						c.name = acontactentry.Split(new char[] {':'}, 2)[1];
 					}
 					if (acontactentry.StartsWith("Home:"))
 					{
-						c.home = acontactentry.Split(':')[1];
+						c.home = acontactentry.Split(new char[] {':'}, 2)[1];
 					}
 					if (acontactentry.StartsWith("Work:"))
 					{
-						c.work = acontactentry.Split(':')[1];
+						c.work = acontactentry.Split(new char[] {':'}, 2)[1];
 					}
 					if (acontactentry.StartsWith("Mobile:"))
 					{
-						c.mobile = acontactentry.Split(':')[1];
+						c.mobile = acontactentry.Split(new char[] {':'}, 2)[1];
 					}
 				}
 			}
