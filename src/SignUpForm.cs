@@ -160,12 +160,12 @@ public class SignUpForm : MonoBehaviour {
 		
 		
 		if(Step==0){
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"Please Enter Your Username and Password:");
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.2f,(float) 0.5,(float)0.15),"Username:");
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.37f,(float) 0.5,(float)0.15),"Password:");
-			session.CustomerAtTheCurrentSession.Username=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.20f,(float) 0.45,(float)0.15),session.CustomerAtTheCurrentSession.Username);
-			session.CustomerAtTheCurrentSession.Password=GUI.PasswordField(AssemblyCSharp.RectBuilder.build(0.50f,0.37f,(float) 0.45,(float)0.15),session.CustomerAtTheCurrentSession.Password,'*');
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Next")){
+			GUI.Box(RectBuilder.build(0.0f,0.0f,1,0.2f),"Please Enter Your Username and Password:");
+			GUI.Label(RectBuilder.build(0.0f,0.2f,0.5f,0.15f),"Username:");
+			GUI.Label(RectBuilder.build(0.0f,0.37f,0.5f,0.15f),"Password:");
+			session.CustomerAtTheCurrentSession.Username=GUI.TextField(RectBuilder.build(0.50f,0.20f,0.45f,0.15f),session.CustomerAtTheCurrentSession.Username);
+			session.CustomerAtTheCurrentSession.Password=GUI.PasswordField(RectBuilder.build(0.50f,0.37f,0.45f,0.15f),session.CustomerAtTheCurrentSession.Password,'*');
+			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Next")){
 				StartCoroutine(SignInToDB());
 				timeOut=0;
 				Step=4;
@@ -173,16 +173,16 @@ public class SignUpForm : MonoBehaviour {
 			
 		}
 		else if(Step==1){
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"Please Enter Your Details:");
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.2f,(float) 0.5,(float)0.15),"Forename:");
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.35f,(float) 0.5,(float)0.15),"Surname:");
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,(float) 0.5,(float)0.15),"Email:");
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.65f,(float) 0.5,(float)0.15),"Country:");
-			session.CustomerAtTheCurrentSession.Name=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.2f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.Name);
-			session.CustomerAtTheCurrentSession.Surname=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.35f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.Surname);
-			session.CustomerAtTheCurrentSession.email=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.5f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.email);
-			session.CustomerAtTheCurrentSession.country=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.50f,0.65f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.country);
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Next")){
+			GUI.Box(RectBuilder.build(0.0f,0.0f,1,0.2f),"Please Enter Your Details:");
+			GUI.Label(RectBuilder.build(0.0f,0.2f,0.5f,0.15f),"Forename:");
+			GUI.Label(RectBuilder.build(0.0f,0.35f,0.5f,0.15f),"Surname:");
+			GUI.Label(RectBuilder.build(0.0f,0.5f,0.5f,0.15f),"Email:");
+			GUI.Label(RectBuilder.build(0.0f,0.65f,0.5f,0.15f),"Country:");
+			session.CustomerAtTheCurrentSession.Name=GUI.TextField(RectBuilder.build(0.50f,0.2f,0.5f,0.15f),session.CustomerAtTheCurrentSession.Name);
+			session.CustomerAtTheCurrentSession.Surname=GUI.TextField(RectBuilder.build(0.50f,0.35f,0.5f,0.15f),session.CustomerAtTheCurrentSession.Surname);
+			session.CustomerAtTheCurrentSession.email=GUI.TextField(RectBuilder.build(0.50f,0.5f,0.5f,0.15f),session.CustomerAtTheCurrentSession.email);
+			session.CustomerAtTheCurrentSession.country=GUI.TextField(RectBuilder.build(0.50f,0.65f,0.5f,0.15f),session.CustomerAtTheCurrentSession.country);
+			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Next")){
 				Step=2;
 			}
 			
@@ -190,32 +190,32 @@ public class SignUpForm : MonoBehaviour {
 			
 		}
 		else if(Step==2){
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"Please enter your number and the country code bellow:");
-			session.CustomerAtTheCurrentSession.Telephones[0]=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.0f,0.2f,(float) 0.2,(float)0.2),session.CustomerAtTheCurrentSession.Telephones[0]);
-			session.CustomerAtTheCurrentSession.Telephones[1]=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.2f,0.2f,(float) 0.8,(float)0.2),session.CustomerAtTheCurrentSession.Telephones[1]);
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,(float) 1,(float)0.2),"When you click verify number,\n we will call you to the above number for verification");
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Verify Number")){
+			GUI.Box(RectBuilder.build(0.0f,0.0f,1,0.2f),"Please enter your number and the country code bellow:");
+			session.CustomerAtTheCurrentSession.Telephones[0]=GUI.TextField(RectBuilder.build(0.0f,0.2f,0.2f,0.2f),session.CustomerAtTheCurrentSession.Telephones[0]);
+			session.CustomerAtTheCurrentSession.Telephones[1]=GUI.TextField(RectBuilder.build(0.2f,0.2f,0.8f,0.2f),session.CustomerAtTheCurrentSession.Telephones[1]);
+			GUI.Label(RectBuilder.build(0.0f,0.5f,1f,0.2f),"When you click verify number,\n we will call you to the above number for verification");
+			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Verify Number")){
 				StartCoroutine(SignInToDB(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
 				timeOut=0;
 				Step=4;
 			}
 			
 		}else if(Step==3){
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.0f,1,(float)0.2),"If you have a Promo Code enter it bellow or click complete");
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.36f,(float) 0.5,(float)0.15),"Promo Code:");
-			session.CustomerAtTheCurrentSession.promoCode=GUI.TextField(AssemblyCSharp.RectBuilder.build(0.5f,0.36f,(float) 0.5,(float)0.15),session.CustomerAtTheCurrentSession.promoCode);
-			GUI.Label(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,(float) 1,(float)0.2),"When you click Complete you accept the term and conditions which are avaiable at renvalio.example");
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Complete")){
+			GUI.Box(RectBuilder.build(0.0f,0.0f,1,0.2f),"If you have a Promo Code enter it bellow or click complete");
+			GUI.Label(RectBuilder.build(0.0f,0.36f,0.5f,0.15f),"Promo Code:");
+			session.CustomerAtTheCurrentSession.promoCode=GUI.TextField(RectBuilder.build(0.5f,0.36f,0.5f,0.15f),session.CustomerAtTheCurrentSession.promoCode);
+			GUI.Label(RectBuilder.build(0.0f,0.5f,1f,0.2f),"When you click Complete you accept the term and conditions which are avaiable at renvalio.example");
+			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Complete")){
 				StartCoroutine(SignUpFinal());
 			}
 			
 		}else if(Step==4){
-			timeOut+=(float)1*Time.deltaTime;
+			timeOut+=1f*Time.deltaTime;
 			if(timeOut<30){
-				GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Please wait....");
+				GUI.Box(RectBuilder.build(0.0f,0.5f,1,0.5f),"Please wait....");
 			}else{
-				GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"It looks like you have been disconecceted from the internet..");
-				if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Ok")){
+				GUI.Box(RectBuilder.build(0.0f,0.5f,1,0.5f),"It looks like you have been disconecceted from the internet..");
+				if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Ok")){
 					Step=0;
 					timeOut=0;
 				}
@@ -223,29 +223,29 @@ public class SignUpForm : MonoBehaviour {
 			
 		}
 		else if(Step==5){
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Please choose A Different username");
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Ok")){
+			GUI.Box(RectBuilder.build(0.0f,0.5f,1,0.5f),"Please choose A Different username");
+			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Ok")){
 					Step=0;
 			}
 		}else if(Step==6){
 			
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Please choose A Different username");
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.5f,0.57f,(float) 0.55,0.2f),"Ok")){
+			GUI.Box(RectBuilder.build(0.0f,0.5f,1,0.5f),"Please choose A Different username");
+			if(GUI.Button(RectBuilder.build(0.5f,0.57f,0.55f,0.2f),"Ok")){
 				Step=0;
 			}
 		}else if(Step==9){
 			StartCoroutine(SignUp(session.CustomerAtTheCurrentSession.Username,session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
 			Step=10;
 		}else if(Step==10){
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"You will be called in 10 Seconds \n ,Please enter The following Number when you are called:"+confirmation+"\n After Validating your number tap on Done");
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.0f,0.8f,(float) 1,(float)0.2),"Done")){
+			GUI.Box(RectBuilder.build(0.0f,0.5f,1,0.5f),"You will be called in 10 Seconds \n ,Please enter The following Number when you are called:"+confirmation+"\n After Validating your number tap on Done");
+			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Done")){
 				timeOut=0;
 				StartCoroutine(SignInToDB(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1],false));
 				Step=4;
 			}
 		}else if(Step==11){
-			GUI.Box(AssemblyCSharp.RectBuilder.build(0.0f,0.5f,1,0.5f),"Sorry you faild to validate your Number, please try Again");
-			if(GUI.Button(AssemblyCSharp.RectBuilder.build(0.5f,0.57f,(float) 0.55,(float)0.2),"Ok")){
+			GUI.Box(RectBuilder.build(0.0f,0.5f,1,0.5f),"Sorry you faild to validate your Number, please try Again");
+			if(GUI.Button(RectBuilder.build(0.5f,0.57f,0.55f,0.2f),"Ok")){
 				Step=2;
 			}
 		}

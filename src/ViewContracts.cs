@@ -43,7 +43,7 @@ public class ViewContracts : MonoBehaviour {
 		
 		float aa=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
 		
-		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , (float)0.7*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
+		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , 0.7f*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
 		
 		float a=0.2F;
 		
@@ -56,7 +56,7 @@ public class ViewContracts : MonoBehaviour {
 			
 		
 			
-			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * (float) 0.95 , (float)0.1*Screen.height),aCont.name)){
+			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * 0.95f , 0.1f*Screen.height),aCont.name)){
 				displayC=counter;
 				AssemblyCSharp.session.dontQuitPlease=2;
 				gameObject.GetComponent<DisplayAContract>().enabled=true;
@@ -80,7 +80,7 @@ public class ViewContracts : MonoBehaviour {
 		
 		float aa=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
 		
-		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , (float)0.7*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
+		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , 0.7f*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
 		
 		float a=0.2F;
 		
@@ -91,7 +91,7 @@ public class ViewContracts : MonoBehaviour {
 			if(aCont.name.ToLower().StartsWith(searchThis.ToLower())){
 			
 			
-			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * (float) 0.95 , (float)0.1*Screen.height),aCont.name)){
+			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * 0.95f , 0.1f*Screen.height),aCont.name)){
 				displayC=counter;
 				AssemblyCSharp.session.dontQuitPlease=2;
 				gameObject.GetComponent<DisplayAContract>().enabled=true;
@@ -157,12 +157,12 @@ public class ViewContracts : MonoBehaviour {
 				cc=0;cd++;
 			}
 		
-			if(GUI.Button(new Rect(Screen.width*((float)0.3307*cc)  ,Screen.height*0.4f+Screen.height*((float)0.086*cd),Screen.width * (float) 0.34 , Screen.height*(float)0.086),bb+string.Empty)){
+			if(GUI.Button(new Rect(Screen.width*(0.3307f*cc)  ,Screen.height*0.4f+Screen.height*(0.086f*cd),Screen.width * 0.34f , Screen.height*0.086f),bb+string.Empty)){
 				text+=bb;
 			}
 			cc++;
 		}
-		if(GUI.Button(new Rect(Screen.width*0.67f,Screen.height*0.75f,Screen.width * (float) 0.33 , (float)0.12*Screen.height),"<")){
+		if(GUI.Button(new Rect(Screen.width*0.67f,Screen.height*0.75f,Screen.width * 0.33f , 0.12f*Screen.height),"<")){
 			if(text.Length>1){
 				text=text.Substring(0,text.Length-1);
 			}
