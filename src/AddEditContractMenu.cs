@@ -50,15 +50,15 @@ public class AddEditContractMenu : MonoBehaviour {
 	/// Posts an edited contact. It sends the same fields as ConnectToDB and writes its result to
 	/// confirmationn2.
 	/// </summary>
-	private IEnumerator ConnectToDB2(contact aConToAdd){
+	private IEnumerator EditContactInDB(contact aConToEdit){
 		WWWForm form = new WWWForm ();
 		form.AddField ("username", session.CustomerAtTheCurrentSession.Username);
 		form.AddField ("password", session.CustomerAtTheCurrentSession.Password);
 		
-		form.AddField ("name", aConToAdd.name);
-		form.AddField ("home", aConToAdd.home);
-		form.AddField ("mobile", aConToAdd.mobile);
-		form.AddField ("office", aConToAdd.work);
+		form.AddField ("name", aConToEdit.name);
+		form.AddField ("home", aConToEdit.home);
+		form.AddField ("mobile", aConToEdit.mobile);
+		form.AddField ("office", aConToEdit.work);
 		
 		
 		
@@ -145,7 +145,7 @@ public class AddEditContractMenu : MonoBehaviour {
 				
 				if (GUI.Button (RectBuilder.build (0.5f, 0.85f, 0.45f, 0.15f), "Update Contact")) {
 					
-					StartCoroutine (ConnectToDB2 (session.CustomerAtTheCurrentSession.AllContracts[contractToEdit]));
+					StartCoroutine (EditContactInDB (session.CustomerAtTheCurrentSession.AllContracts[contractToEdit]));
 					
 					GetComponent<ViewContracts> ().enabled = true;
 					

@@ -83,7 +83,7 @@ public class AddNewContractPopUp : MonoBehaviour {
 			
 		} else {
 			GUI.skin = thisSkin;
-			bool taken = false;
+			bool anyFree = false;
 			// A slot counts as free when it is empty or just "+", the value checkAndAdd produces
 			// for blank input.
 			if(session.CustomerAtTheCurrentSession.AllContracts[displayC].home.Equals(string.Empty)||session.CustomerAtTheCurrentSession.AllContracts[displayC].home.Equals("+")){
@@ -93,7 +93,7 @@ public class AddNewContractPopUp : MonoBehaviour {
 					session.CustomerAtTheCurrentSession.AllContracts[displayC].home = Number;
 					enabled = false;
 				}
-				taken = true;
+				anyFree = true;
 			}
 			if(session.CustomerAtTheCurrentSession.AllContracts[displayC].mobile.Equals(string.Empty)||session.CustomerAtTheCurrentSession.AllContracts[displayC].mobile.Equals("+")){
 				if (GUI.Button (new Rect (0, Screen.height * 0.46f, Screen.width, Screen.height * 0.15f), " mobile Number")) {
@@ -102,7 +102,7 @@ public class AddNewContractPopUp : MonoBehaviour {
 					session.CustomerAtTheCurrentSession.AllContracts[displayC].mobile = Number;
 					enabled = false;
 				}
-				taken = true;
+				anyFree = true;
 			}
 			if(session.CustomerAtTheCurrentSession.AllContracts[displayC].work.Equals(string.Empty)||session.CustomerAtTheCurrentSession.AllContracts[displayC].work.Equals("+")){
 				if (GUI.Button (new Rect (0, Screen.height * 0.62f, Screen.width, Screen.height * 0.15f), " Office Number")) {
@@ -111,11 +111,11 @@ public class AddNewContractPopUp : MonoBehaviour {
 					session.CustomerAtTheCurrentSession.AllContracts[displayC].work = Number;
 					enabled = false;
 				}
-				taken = true;
+				anyFree = true;
 			}
 			// When no slot is free, all three buttons are shown, and choosing one overwrites the
 			// existing number.
-			if(!taken){
+			if(!anyFree){
 				
 				if (GUI.Button (new Rect (0, Screen.height * 0.3f, Screen.width, Screen.height * 0.15f), " Home Number")) {
 					

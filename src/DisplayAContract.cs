@@ -42,18 +42,18 @@ public class DisplayAContract : MonoBehaviour {
 		startingPoint =  0.16f;
 				if (!checkIfEmpty (aContact.home)) {
 						GUI.Label (RectBuilder.build (0, startingPoint, 0.5f, 0.15f), "Home:");
-			Crebuttons (startingPoint + 0.01f, aContact.home);
+			CreateButtons (startingPoint + 0.01f, aContact.home);
 						startingPoint+=0.2f;
 				}
 				if (!checkIfEmpty (aContact.mobile)) {
 						GUI.Label (RectBuilder.build (0, startingPoint, 0.5f, 0.15f), "Mobile:");
-			Crebuttons (startingPoint + 0.01f, aContact.mobile);
+			CreateButtons (startingPoint + 0.01f, aContact.mobile);
 			startingPoint+=0.2f;
 				}
 
 				if (!checkIfEmpty (aContact.work)) {
 						GUI.Label (RectBuilder.build (0, startingPoint, 0.5f, 0.15f), "Work:");
-			Crebuttons (startingPoint + 0.01f, aContact.work);
+			CreateButtons (startingPoint + 0.01f, aContact.work);
 				}
 
 		if (GUI.Button(RectBuilder.build (0,0.85f, 1f, 0.15f),"Edit Contract")) {
@@ -67,7 +67,7 @@ public class DisplayAContract : MonoBehaviour {
 	}
 
 
-	public void Crebuttons(float height,string numb){
+	public void CreateButtons(float height,string numb){
 		
 		if (GUI.Button (RectBuilder.build (0, height, 0.8f, 0.2f), numb)) {
 

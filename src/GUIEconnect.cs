@@ -221,27 +221,27 @@ public class GUIEconnect : MonoBehaviour {
 				tryToConnect = false;
 				
 				
-				bool goIn = true;
+				bool isNewNumber = true;
 				foreach(contact newC in session.CustomerAtTheCurrentSession.AllContracts)
 					{
 						if(newC.home.Equals(texttt))
 						{
-							goIn = false;
+							isNewNumber = false;
 							break;
 						}
 						if(newC.work.Equals(texttt))
 						{
-							goIn = false;
+							isNewNumber = false;
 							break;
 						}
 						if(newC.mobile.Equals(texttt))
 						{
-							goIn = false;
+							isNewNumber = false;
 							break;
 						}
 					}
 				
-				if(goIn)
+				if(isNewNumber)
 				{
 					this.enabled = false;
 					gameObject.GetComponent<AddNewContractPopUp>().enabled = true;

@@ -118,7 +118,7 @@ public class GUISMS : MonoBehaviour {
 			
 			if(GUI.Button(new Rect(0,Screen.height*(0.75f - overshoot), Screen.width, Screen.height*0.12f), "Send"))
 			{
-				StartCoroutine(SignInToDB());
+				StartCoroutine(SendSMS());
 			}
 			
 			imageDisplayer();
@@ -203,7 +203,7 @@ public class GUISMS : MonoBehaviour {
 	
 	
 	
-	IEnumerator SignInToDB()
+	IEnumerator SendSMS()
 	{
 		WWWForm form = new WWWForm();
 		form.AddField("username", session.CustomerAtTheCurrentSession.Username);

@@ -19,7 +19,7 @@ public class SignIn : MonoBehaviour {
 	public bool isError=false;
 	public bool pleaseWait =false;
 	public bool savePass=true;
-	private bool errorTypeTwo=false;
+	private bool connectionError=false;
 	private float countdown=0f;
 	public float timeout=0f;
 	public GUISkin aSk;
@@ -102,7 +102,7 @@ public class SignIn : MonoBehaviour {
 			if(timeout>60f){
 				timeout=0;
 				pleaseWait=false;
-				errorTypeTwo=true;
+				connectionError=true;
 			}
 			GUI.DrawTexture(new Rect(0,0,Screen.width,Screen.height),SignInAnimation[signInAnimationCounter]);
 		}
@@ -115,13 +115,13 @@ public class SignIn : MonoBehaviour {
 				isError=false;
 				isActive=true;
 			}
-		}else if(errorTypeTwo)
+		}else if(connectionError)
 		{
 			GUI.Box(RectBuilder.build(0,0.4f,1f,0.6f),"Connection Error,\nplease ensure that you are connected to the internet");
 			if(GUI.Button(RectBuilder.build(0,0.8f,1f,0.2f),"Ok"))
 			{
 				timeout=0;
-				errorTypeTwo=false;
+				connectionError=false;
 				isActive=true;
 			}
 		}

@@ -25,7 +25,7 @@ public class SignUpForm : MonoBehaviour {
 		}
 	}
 
-	IEnumerator SignInToDB(){
+	IEnumerator CheckUsername(){
 		
 		
 		WWWForm form = new WWWForm();
@@ -51,7 +51,7 @@ public class SignUpForm : MonoBehaviour {
 	
 	}
 
-	IEnumerator SignInToDB(string Telephone){
+	IEnumerator CheckNumberBeforeCall(string Telephone){
 		
 		
 		WWWForm form = new WWWForm();
@@ -77,7 +77,7 @@ public class SignUpForm : MonoBehaviour {
 		
 	}
 
-	IEnumerator SignInToDB(string Telephone,bool hiThere){
+	IEnumerator CheckNumberAfterCall(string Telephone){
 		
 		
 		WWWForm form = new WWWForm();
@@ -103,7 +103,7 @@ public class SignUpForm : MonoBehaviour {
 		
 	}
 	
-	IEnumerator SignUp(string Username,string Telephone){
+	IEnumerator RequestVerificationCall(string Username,string Telephone){
 		
 		
 		WWWForm form = new WWWForm();
@@ -166,7 +166,7 @@ public class SignUpForm : MonoBehaviour {
 			session.CustomerAtTheCurrentSession.Username=GUI.TextField(RectBuilder.build(0.50f,0.20f,0.45f,0.15f),session.CustomerAtTheCurrentSession.Username);
 			session.CustomerAtTheCurrentSession.Password=GUI.PasswordField(RectBuilder.build(0.50f,0.37f,0.45f,0.15f),session.CustomerAtTheCurrentSession.Password,'*');
 			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Next")){
-				StartCoroutine(SignInToDB());
+				StartCoroutine(CheckUsername());
 				timeOut=0;
 				Step=4;
 			}
@@ -195,7 +195,7 @@ public class SignUpForm : MonoBehaviour {
 			session.CustomerAtTheCurrentSession.Telephones[1]=GUI.TextField(RectBuilder.build(0.2f,0.2f,0.8f,0.2f),session.CustomerAtTheCurrentSession.Telephones[1]);
 			GUI.Label(RectBuilder.build(0.0f,0.5f,1f,0.2f),"When you click verify number,\n we will call you to the above number for verification");
 			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Verify Number")){
-				StartCoroutine(SignInToDB(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
+				StartCoroutine(CheckNumberBeforeCall(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
 				timeOut=0;
 				Step=4;
 			}
@@ -234,13 +234,13 @@ public class SignUpForm : MonoBehaviour {
 				Step=0;
 			}
 		}else if(Step==9){
-			StartCoroutine(SignUp(session.CustomerAtTheCurrentSession.Username,session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
+			StartCoroutine(RequestVerificationCall(session.CustomerAtTheCurrentSession.Username,session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
 			Step=10;
 		}else if(Step==10){
 			GUI.Box(RectBuilder.build(0.0f,0.5f,1,0.5f),"You will be called in 10 Seconds \n ,Please enter The following Number when you are called:"+confirmation+"\n After Validating your number tap on Done");
 			if(GUI.Button(RectBuilder.build(0.0f,0.8f,1f,0.2f),"Done")){
 				timeOut=0;
-				StartCoroutine(SignInToDB(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1],false));
+				StartCoroutine(CheckNumberAfterCall(session.CustomerAtTheCurrentSession.Telephones[0]+session.CustomerAtTheCurrentSession.Telephones[1]));
 				Step=4;
 			}
 		}else if(Step==11){

@@ -7,7 +7,7 @@ public class ViewHistoryVoiceAndSMS : MonoBehaviour {
 
 	public List<AssemblyCSharp.historyEntry> displayHist=new List<AssemblyCSharp.historyEntry>();
 	public string typeOfHistory="e-connect";
-	public string fuckyou=string.Empty;
+	public string confirmation=string.Empty;
 	public float rightOrLeft;
 	public float YOvershott;
 
@@ -34,21 +34,21 @@ public class ViewHistoryVoiceAndSMS : MonoBehaviour {
 		if(!string.IsNullOrEmpty(download.error)) {
 			
 			
-			fuckyou=download.error;
+			confirmation=download.error;
 		} else {
-			fuckyou=download.text;
+			confirmation=download.text;
 			
 			if(isActive){
-				displayHist=ParseHistoryVoice(download.text);
+				displayHist=ParseHistory(download.text);
 			}
 			
 		}
 	}
 	
 	/// <summary>
-	/// Parses the history voice.
+	/// Parses the call or SMS history, as typeOfHistory says, newest first.
 	/// </summary>
-	public List<AssemblyCSharp.historyEntry> ParseHistoryVoice(string AllTheHistory){
+	public List<AssemblyCSharp.historyEntry> ParseHistory(string AllTheHistory){
 		List<AssemblyCSharp.historyEntry> aReturn=new List<AssemblyCSharp.historyEntry>();
 		
 	

@@ -5,7 +5,7 @@ using AssemblyCSharp;
 public class ViewProfile : MonoBehaviour {
 	public bool isActive;
 	public bool readyToProcude;
-	private float everyTenSeconds;
+	private float everyFiveSeconds;
 	public string confirmation = string.Empty;
 	public string confirmation2 = string.Empty;
 	// Use this for initialization
@@ -73,20 +73,20 @@ public class ViewProfile : MonoBehaviour {
 	{
 		if(isActive)
 		{
-			if(everyTenSeconds<5)
+			if(everyFiveSeconds<5)
 			{
-				everyTenSeconds+=1 * Time.deltaTime;
+				everyFiveSeconds+=1 * Time.deltaTime;
 			}
 			else
 			{
 				if(readyToProcude)
 				{
-					everyTenSeconds=0;
+					everyFiveSeconds=0;
 					StartCoroutine(CheckDBforQuiz());
 				}
 				else
 				{
-					everyTenSeconds=0;
+					everyFiveSeconds=0;
 				}
 				StartCoroutine(checkDone());
 			} 

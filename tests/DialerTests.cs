@@ -56,14 +56,14 @@ public class DialerTests : Scene
 	}
 
 	[Fact]
-	public void ParseHistoryVoiceReadsCallsAndSmsNewestFirst()
+	public void ParseHistoryReadsCallsAndSmsNewestFirst()
 	{
 		ViewHistoryVoiceAndSMS history = new ViewHistoryVoiceAndSMS();
-		List<AssemblyCSharp.historyEntry> calls = history.ParseHistoryVoice("1,+441,111,3,d1,0.1!2,+441,222,4,d2,0.2!");
+		List<AssemblyCSharp.historyEntry> calls = history.ParseHistory("1,+441,111,3,d1,0.1!2,+441,222,4,d2,0.2!");
 		Assert.Equal(new[] { "222", "4", "d2", "0.2" }, new[] { calls[0].telephone, calls[0].duration, calls[0].Date, calls[0].Price });
 		Assert.Equal("111", calls[1].telephone);
 		history.typeOfHistory = "sms";
-		AssemblyCSharp.historyEntry sms = history.ParseHistoryVoice("1,+333,d3,0.3!")[0];
+		AssemblyCSharp.historyEntry sms = history.ParseHistory("1,+333,d3,0.3!")[0];
 		Assert.Equal(new[] { "+333", "d3", "0.3" }, new[] { sms.telephone, sms.Date, sms.Price });
 	}
 
