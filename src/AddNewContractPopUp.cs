@@ -143,42 +143,42 @@ public class AddNewContractPopUp : MonoBehaviour {
 		if (searchThis.Equals (string.Empty)) {
 			// Scroll content height grows by 0.1 of the screen per contact plus 0.2. For example,
 			// 10 contacts give a height of 1.2 screens.
-			float whiteness =0.1f*session.CustomerAtTheCurrentSession.AllContracts.Count + 0.2f;
-			scrollViewVector = GUI.BeginScrollView (new Rect (0, 0.2f * Screen.height, Screen.width * 1f, 0.7f * Screen.height), scrollViewVector, new Rect (0, (0.19f)*Screen.height, Screen.width*0.95f, Screen.height*whiteness));
-			float ctre = 0.2f;
-			int l =0;
+			float contentHeight =0.1f*session.CustomerAtTheCurrentSession.AllContracts.Count + 0.2f;
+			scrollViewVector = GUI.BeginScrollView (new Rect (0, 0.2f * Screen.height, Screen.width * 1f, 0.7f * Screen.height), scrollViewVector, new Rect (0, (0.19f)*Screen.height, Screen.width*0.95f, Screen.height*contentHeight));
+			float top = 0.2f;
+			int index =0;
 			foreach (contact aaC in session.CustomerAtTheCurrentSession.AllContracts) {
 				
-				if (GUI.Button (new Rect (0, Screen.height * ctre + 0.02f, Screen.width * 0.95f, Screen.height * 0.1f), aaC.name)) {
-					displayC = l;
+				if (GUI.Button (new Rect (0, Screen.height * top + 0.02f, Screen.width * 0.95f, Screen.height * 0.1f), aaC.name)) {
+					displayC = index;
 					stage = 2;
 				}
 				
-				l++;
-				ctre +=0.1f;
+				index++;
+				top +=0.1f;
 			}
 			
 			GUI.EndScrollView ();
 		} else {
-			float whiteness =0.1f*session.CustomerAtTheCurrentSession.AllContracts.Count + 0.2f;
-			scrollViewVector = GUI.BeginScrollView (new Rect (0, 0.2f * Screen.height, Screen.width * 1f, 0.7f * Screen.height), scrollViewVector, new Rect (0, (0.19f)*Screen.height, Screen.width*0.95f, Screen.height*whiteness));
-			float ctre = 0.2f;
-			int l =0;
+			float contentHeight =0.1f*session.CustomerAtTheCurrentSession.AllContracts.Count + 0.2f;
+			scrollViewVector = GUI.BeginScrollView (new Rect (0, 0.2f * Screen.height, Screen.width * 1f, 0.7f * Screen.height), scrollViewVector, new Rect (0, (0.19f)*Screen.height, Screen.width*0.95f, Screen.height*contentHeight));
+			float top = 0.2f;
+			int index =0;
 			foreach (contact aaC in session.CustomerAtTheCurrentSession.AllContracts) {
 				// This is a case-insensitive prefix match on the name.
 				if(aaC.name.ToLower().StartsWith(searchThis.ToLower())){
 				
-				if (GUI.Button (new Rect (0, Screen.height * ctre + 0.02f, Screen.width * 0.95f, Screen.height * 0.1f), aaC.name)) {
+				if (GUI.Button (new Rect (0, Screen.height * top + 0.02f, Screen.width * 0.95f, Screen.height * 0.1f), aaC.name)) {
 					
-					displayC = l;
+					displayC = index;
 					stage = 2;
 				}
 			
-				ctre +=0.1f;}
-				// l counts every contact, matched or not, so displayC stays an index into the full
-				// AllContracts list. ctre advances only for shown buttons, so matches pack
+				top +=0.1f;}
+				// index counts every contact, matched or not, so displayC stays an index into the full
+				// AllContracts list. top advances only for shown buttons, so matches pack
 				// together.
-				l++;
+				index++;
 			}
 			
 			GUI.EndScrollView ();

@@ -17,8 +17,8 @@ public class DisplayAContract : MonoBehaviour {
 	/// Returns true when the number is empty or only "+", the value left by checkAndAdd for blank
 	/// input.
 	/// </summary>
-	public bool checkIfEmpty(string ss){
-		if (!ss.Equals (string.Empty) && !ss.Equals ("+")) {
+	public bool checkIfEmpty(string number){
+		if (!number.Equals (string.Empty) && !number.Equals ("+")) {
 						return false;
 				} else {
 			return true;

@@ -20,15 +20,15 @@ public class QuestionRedirect : MonoBehaviour {
 	{
 		if(isActive){
 			int counter=0;
-			float counter2=0f;
+			float top=0f;
 			foreach(string theField in TheOneQuenstion.QuenstionFields)
 			{				
 				if(counter==0)
 				{
-					GUI.Box (RectBuilder.build(0f,counter2,1f,0.2f), theField );
+					GUI.Box (RectBuilder.build(0f,top,1f,0.2f), theField );
 				}else if(counter<(TheOneQuenstion.QuenstionFields.Count-1))
 				{
-					if(GUI.Button (RectBuilder.build(0f,counter2,1f,0.2f), theField)){
+					if(GUI.Button (RectBuilder.build(0f,top,1f,0.2f), theField)){
 						if(counter.ToString().Equals(TheOneQuenstion.QuenstionFields[TheOneQuenstion.QuenstionFields.Count-1]))
 						{
 							this.correct=true;
@@ -43,7 +43,7 @@ public class QuestionRedirect : MonoBehaviour {
 						this.wait=true;
 					}
 				}
-				counter2+=0.2f;
+				top+=0.2f;
 				counter++;
 			}			
 		}else 

@@ -41,11 +41,11 @@ public class ViewContracts : MonoBehaviour {
 		if(searchThis.Equals(string.Empty)){
 		
 		
-		float aa=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
+		float contentHeight=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
 		
-		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , 0.7f*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
+		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , 0.7f*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * contentHeight));
 		
-		float a=0.2F;
+		float top=0.2F;
 		
 		
 	
@@ -56,7 +56,7 @@ public class ViewContracts : MonoBehaviour {
 			
 		
 			
-			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * 0.95f , 0.1f*Screen.height),aCont.name)){
+			if(GUI.Button(new Rect(0, Screen.height*top, Screen.width * 0.95f , 0.1f*Screen.height),aCont.name)){
 				displayC=counter;
 				AssemblyCSharp.session.dontQuitPlease=2;
 				gameObject.GetComponent<DisplayAContract>().enabled=true;
@@ -65,7 +65,7 @@ public class ViewContracts : MonoBehaviour {
 			}
 			counter++;
 			
-			a+=.1f;
+			top+=.1f;
 			
 			
 			
@@ -78,11 +78,11 @@ public class ViewContracts : MonoBehaviour {
 	else{
 		
 		
-		float aa=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
+		float contentHeight=0.1f*AssemblyCSharp.session.CustomerAtTheCurrentSession.AllContracts.Count+0.2f;
 		
-		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , 0.7f*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * aa));
+		scrollViewVector =  GUI.BeginScrollView(new Rect(0, 0.2f*Screen.height, Screen.width*1 , 0.7f*Screen.height),scrollViewVector, new Rect(0, 0.19f*Screen.height, Screen.width * 0.95f, Screen.height * contentHeight));
 		
-		float a=0.2F;
+		float top=0.2F;
 		
 		
 		int counter=0;
@@ -91,7 +91,7 @@ public class ViewContracts : MonoBehaviour {
 			if(aCont.name.ToLower().StartsWith(searchThis.ToLower())){
 			
 			
-			if(GUI.Button(new Rect(0, Screen.height*a, Screen.width * 0.95f , 0.1f*Screen.height),aCont.name)){
+			if(GUI.Button(new Rect(0, Screen.height*top, Screen.width * 0.95f , 0.1f*Screen.height),aCont.name)){
 				displayC=counter;
 				AssemblyCSharp.session.dontQuitPlease=2;
 				gameObject.GetComponent<DisplayAContract>().enabled=true;
@@ -99,7 +99,7 @@ public class ViewContracts : MonoBehaviour {
 				enabled=false;
 			}
 			
-			a+=.1f;
+			top+=.1f;
 			}
 			counter++;
 			
@@ -150,17 +150,17 @@ public class ViewContracts : MonoBehaviour {
 			}
 		
 		
-		string aa="123456789*0#";
-		int cc=0;int cd=0;
-		foreach(char bb in aa.ToCharArray()){
-			if(cc>2){
-				cc=0;cd++;
+		string keys="123456789*0#";
+		int column=0;int row=0;
+		foreach(char key in keys.ToCharArray()){
+			if(column>2){
+				column=0;row++;
 			}
 		
-			if(GUI.Button(new Rect(Screen.width*(0.3307f*cc)  ,Screen.height*0.4f+Screen.height*(0.086f*cd),Screen.width * 0.34f , Screen.height*0.086f),bb+string.Empty)){
-				text+=bb;
+			if(GUI.Button(new Rect(Screen.width*(0.3307f*column)  ,Screen.height*0.4f+Screen.height*(0.086f*row),Screen.width * 0.34f , Screen.height*0.086f),key+string.Empty)){
+				text+=key;
 			}
-			cc++;
+			column++;
 		}
 		if(GUI.Button(new Rect(Screen.width*0.67f,Screen.height*0.75f,Screen.width * 0.33f , 0.12f*Screen.height),"<")){
 			if(text.Length>1){

@@ -54,8 +54,8 @@ public class ViewHistoryVoiceAndSMS : MonoBehaviour {
 	
 		
 		if(AllTheHistory.Contains("!")){
-			string[] ab=AllTheHistory.Split('!');
-			foreach(string aString in ab){
+			string[] entries=AllTheHistory.Split('!');
+			foreach(string aString in entries){
 				
 				if(aString.Contains(",")){
 					if(!typeOfHistory.Equals("sms")){
@@ -99,24 +99,24 @@ public class ViewHistoryVoiceAndSMS : MonoBehaviour {
 			GUI.skin=aSk;
 			
 			int counter=0;
-			float inQueator=0-YOvershott;
+			float pageX=0-YOvershott;
 			
 			foreach(AssemblyCSharp.historyEntry aEntry in displayHist){
 				
 				
 				
-				if(counter>3){inQueator+=1f;counter=0;}
+				if(counter>3){pageX+=1f;counter=0;}
 				try{
 					if(typeOfHistory.Equals("e-connect")){
 						
-						if(GUI.Button(new Rect(Screen.width*inQueator,Screen.height*(0.1f+0.2f*counter),Screen.width*1,Screen.height*0.2f),"tel:"+aEntry.telephone+"\nPrice:"+aEntry.Price+"$\t"+aEntry.duration+"min\nDate:"+aEntry.Date)){
+						if(GUI.Button(new Rect(Screen.width*pageX,Screen.height*(0.1f+0.2f*counter),Screen.width*1,Screen.height*0.2f),"tel:"+aEntry.telephone+"\nPrice:"+aEntry.Price+"$\t"+aEntry.duration+"min\nDate:"+aEntry.Date)){
 							gameObject.GetComponent<GUIEconnect>().texttt="+"+aEntry.telephone;
 							gameObject.GetComponent<GUIEconnect>().goAway=false;
 							AssemblyCSharp.session.overshottingForHistory=1f;
 							isActive=false;
 						}
 					}else{
-						if(GUI.Button(new Rect(Screen.width*inQueator,Screen.height*(0.1f+0.2f*counter),Screen.width*1,Screen.height*0.2f),"tel:"+aEntry.telephone+"\nPrice:"+aEntry.Price+"$\nDate:"+aEntry.Date)){
+						if(GUI.Button(new Rect(Screen.width*pageX,Screen.height*(0.1f+0.2f*counter),Screen.width*1,Screen.height*0.2f),"tel:"+aEntry.telephone+"\nPrice:"+aEntry.Price+"$\nDate:"+aEntry.Date)){
 							gameObject.GetComponent<GUISMS>().texttt=aEntry.telephone;
 							gameObject.GetComponent<GUISMS>().goAway=false;
 							AssemblyCSharp.session.overshottingForHistory=1f;

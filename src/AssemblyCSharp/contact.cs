@@ -25,9 +25,9 @@ namespace AssemblyCSharp
 		{
 			if (File.Exists(UnityEngine.Application.persistentDataPath + "/con.ctc"))
 			{
-				string[] acontact_ = File.ReadAllLines (UnityEngine.Application.persistentDataPath + "/con.ctc");
+				string[] lines = File.ReadAllLines (UnityEngine.Application.persistentDataPath + "/con.ctc");
 				contact c = new contact ();
-				foreach (string acontactentry in acontact_)
+				foreach (string acontactentry in lines)
 				{
 					if (acontactentry.StartsWith(">"))
 					{
@@ -59,8 +59,8 @@ namespace AssemblyCSharp
 		public List<contact> AplhabeticSort (List<contact> aL)
 		{
 			List<contact> acontactList = new List<contact> ();
-			string lettres = "!@#$%^&*()-+1234567890abcdefghijklmnopqrstuvwxyz";
-			foreach (char c in lettres)
+			string letters = "!@#$%^&*()-+1234567890abcdefghijklmnopqrstuvwxyz";
+			foreach (char c in letters)
 			{
 				foreach (contact entry in aL)
 				{
@@ -72,7 +72,7 @@ namespace AssemblyCSharp
 			}
 			foreach (contact entry in aL)
 			{
-				if (string.IsNullOrEmpty (entry.name) || lettres.IndexOf (entry.name.ToLower()[0]) < 0)
+				if (string.IsNullOrEmpty (entry.name) || letters.IndexOf (entry.name.ToLower()[0]) < 0)
 				{
 					acontactList.Add (entry);
 				}
