@@ -79,11 +79,8 @@ public class AddEditContractMenu : MonoBehaviour {
 	/// leading "+".
 	/// </summary>
 	public string checkAndAdd(string checking){
-		string tempre = checking;
-		checking = "+";
 		Regex rgx = new Regex("[^0-9]");
-		checking += rgx.Replace(tempre, string.Empty);
-		return checking;
+		return "+" + rgx.Replace(checking, string.Empty);
 
 	}
 

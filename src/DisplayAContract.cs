@@ -38,8 +38,7 @@ public class DisplayAContract : MonoBehaviour {
 
 		// Only non-empty numbers get a row, and each row moves the next one down by 0.2. This way
 		// the rows stay packed with no gaps.
-		float startingPoint = 0;
-		startingPoint =  0.16f;
+		float startingPoint = 0.16f;
 				if (!checkIfEmpty (aContact.home)) {
 						GUI.Label (RectBuilder.build (0, startingPoint, 0.5f, 0.15f), "Home:");
 			CreateButtons (startingPoint + 0.01f, aContact.home);

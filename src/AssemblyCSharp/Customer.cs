@@ -27,7 +27,7 @@ namespace AssemblyCSharp
 		public List<string> Telephones = new List <string>();
 
 		/// <summary>
-		/// Holds a list position, used by code outside these screens.
+		/// The index in Telephones of the number that calls are placed from; the dialer cycles it on a tap.
 		/// </summary>
 		public int defaultTelephoneIndex;
 		

@@ -6,12 +6,11 @@ namespace AssemblyCSharp
 	{
 		public static Rect build(float startX, float startY, float sizeX, float sizeY)
 		{
-			Rect theRect= new Rect(Screen.width*startX,
-			                       Screen.height*startY,
-			                       Screen.width*sizeX,
-			                       Screen.height*sizeY
-			                       );
-			return theRect;
+			return new Rect(Screen.width*startX,
+			                Screen.height*startY,
+			                Screen.width*sizeX,
+			                Screen.height*sizeY
+			                );
 		}
 
 	}
